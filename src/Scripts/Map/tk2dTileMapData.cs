@@ -1,0 +1,11 @@
+using UnityEngine;
+using tk2dRuntime;
+
+namespace tk2dRuntime
+{
+  public interface ISpriteCollectionForceBuild
+  {
+	bool UsesSpriteCollection(tk2dSpriteCollectionData spriteCollection);
+	void ForceBuild();
+  }
+}
