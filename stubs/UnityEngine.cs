@@ -173,16 +173,19 @@ namespace UnityEngine
 				c.Call("Awake");
 		}
 
-		// the engine's part of one frame: Start, then Update on the active objects, then the coroutines that are due
+		// the engine's part of one frame: Update on the active objects, then the coroutines that are due;
+		// Start before a component's first Update, at the latest at the end of the frame in which it was made
 		public static void Frame(float seconds, params KeyCode[] pressed) {
 			Time.deltaTime = seconds * Time.timeScale;
 			Input.keys = pressed;
 			var due = MonoBehaviour.routines.ToArray();
-			Each(c => { if (!c.started) c.Call("Start"); c.started = true; });
+			Action<Component> start = c => { if (!c.started) c.Call("Start"); c.started = true; };
+			Each(start);
 			Each(c => c.Call("Update"));
 			foreach (var c in due)
 				if (MonoBehaviour.routines.Contains(c) && (c.wait -= Time.deltaTime) < 1e-4f && (!GameObject.scene.Contains(c.owner.gameObject) || !c.Step()))
 					MonoBehaviour.routines.Remove(c);
+			Each(start);
 		}
 
 		static void Each(Action<Component> message) {
