@@ -1,5 +1,5 @@
-// The example host: it does Unity's part for the game. It builds the two levels from the game's own classes,
-// runs the frames (1/20 s each) and hands the player's input, one command a line on standard input, to the scripts.
+// The example host does Unity's part: it builds the two levels from the game's classes, runs the frames
+// (1/20 s each) and hands the player's input, one command a line on standard input, to the scripts.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -28,8 +28,7 @@ public static class Program
 
 	public static void Game()
 	{
-		Make("camera").tag = "MainCamera";
-		GameObject.FindGameObjectWithTag("MainCamera").AddComponent<Camera>();
+		Make("camera", tag: "MainCamera").AddComponent<Camera>();
 		game = Make("buttons").AddComponent<ButtonManager>();
 		game.Title = Make("Title");
 		game.MainGame = Make("MainGame");
@@ -55,35 +54,38 @@ public static class Program
 		game.player.AddComponent<ColliderController>().eatcandy = new AudioClip { name = "eatcandy" };
 		game.player.AddComponent<tk2dSpriteAnimator>();
 		game.player.AddComponent<Rigidbody>();
-		game.score = Make("score").AddComponent<tk2dTextMesh>();
-		game.Overscore = Make("Overscore").AddComponent<tk2dTextMesh>();
-		game.Bestscore = Make("Bestscore").AddComponent<tk2dTextMesh>();
-		game.candy = Make("candy").AddComponent<tk2dTextMesh>();
-		game.Overcandy = Make("Overcandy").AddComponent<tk2dTextMesh>();
-		game.all = Make("all").AddComponent<tk2dTextMesh>();
+		game.score = Text("score");
+		game.Overscore = Text("Overscore");
+		game.Bestscore = Text("Bestscore");
+		game.candy = Text("candy");
+		game.Overcandy = Text("Overcandy");
+		game.all = Text("all");
 		game.Music = Make("Music");
 		game.Music.AddComponent<tk2dSlicedSprite>();
 		game.BGM = new AudioClip { name = "BGM" };
 		// the candy prefab: not itself part of the running scene
-		var candy = Make("candy");
-		candy.tag = "candy";
+		var candy = Make("candy", tag: "candy");
 		candy.AddComponent<candy>();
 		candy.AddComponent<Collider>();
 		GameObject.scene.Remove(candy);
 		Make("candyCreate").AddComponent<CandyCreate>().candy = candy;
 	}
 
-	static GameObject Make(string name, bool shown = true)
+	static GameObject Make(string name, bool shown = true, string tag = "")
 	{
-		var g = new GameObject(name);
+		var g = new GameObject(name) { tag = tag };
 		g.SetActive(shown);
 		return g;
 	}
 
+	static tk2dTextMesh Text(string name)
+	{
+		return Make(name).AddComponent<tk2dTextMesh>();
+	}
+
 	static GameObject Land(float x)
 	{
-		var land = Make("land");
-		land.tag = "land";
+		var land = Make("land", tag: "land");
 		land.transform.position = new Vector3(x, 0, -0.2f);
 		land.AddComponent<LandMove>().hight = 13600;
 		land.AddComponent<Collider>();
@@ -94,7 +96,7 @@ public static class Program
 	public static string Run(string line)
 	{
 		var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		switch (w[0])
+		switch (w.FirstOrDefault())
 		{
 			case "wait":
 				for (int i = (int)Math.Round(float.Parse(w[1]) * 20); i > 0; i--) Application.Frame(0.05f);

@@ -2,6 +2,6 @@
 using System;
 
 public class EasySDK {
-	public static void CallShare(string text) { Console.WriteLine("share: " + text); }
-	public static void CallFeedBack() { Console.WriteLine("feedback form opened"); }
+	public static void CallShare(string text) => Console.WriteLine("share: " + text);
+	public static void CallFeedBack() => Console.WriteLine("feedback form opened");
 }

@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine: only the members that the game's scripts and the example host call.
-// It keeps a scene of GameObjects, runs their messages by name, coroutines by game time, and loads levels
-// from the builders that the host hands it. No rendering, physics or sound: AudioSource prints what it plays.
+// Stand-in for the Unity engine, with only the members that the scripts and the example host call: a scene of
+// GameObjects, messages called by name, coroutines on game time, levels from the host's builders.
+// No rendering, physics or sound: AudioSource prints what it plays.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,9 +13,9 @@ namespace UnityEngine
 	public class Object {
 		public string name;
 
-		public static void Destroy(Object o) { GameObject.scene.Remove(o as GameObject); }
-		public static void DontDestroyOnLoad(Object o) { ((GameObject)o).kept = true; }
-		public static Object FindObjectOfType(Type type) { return GameObject.scene.SelectMany(g => g.parts).FirstOrDefault(type.IsInstanceOfType); }
+		public static void Destroy(Object o) => GameObject.scene.Remove(o as GameObject);
+		public static void DontDestroyOnLoad(Object o) => ((GameObject)o).kept = true;
+		public static Object FindObjectOfType(Type type) => GameObject.scene.SelectMany(g => g.parts).FirstOrDefault(type.IsInstanceOfType);
 
 		public static Object Instantiate(Object original) {
 			var g = (GameObject)original;
@@ -38,11 +38,11 @@ namespace UnityEngine
 		public bool activeSelf { get; private set; } = true;
 
 		public GameObject(string name) { this.name = name; scene.Add(this); }
-		public GameObject gameObject { get { return this; } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public void SetActive(bool value) { activeSelf = value; }
-		public T GetComponent<T>() { return parts.OfType<T>().FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return scene.Find(g => g.tag == tag); }
+		public GameObject gameObject => this;
+		public Rigidbody rigidbody => GetComponent<Rigidbody>();
+		public void SetActive(bool value) => activeSelf = value;
+		public T GetComponent<T>() => parts.OfType<T>().FirstOrDefault();
+		public static GameObject FindGameObjectWithTag(string tag) => scene.Find(g => g.tag == tag);
 
 		public T AddComponent<T>() where T : Component, new() {
 			var c = new T();
@@ -65,10 +65,10 @@ namespace UnityEngine
 	public class Component : Object {
 		public GameObject gameObject;
 		internal bool started;
-		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+		public Transform transform => gameObject.transform;
+		public string tag => gameObject.tag;
+		public Camera camera => GetComponent<Camera>();
+		public T GetComponent<T>() => gameObject.GetComponent<T>();
 
 		internal object Call(string method, object value = null) {
 			var m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -85,7 +85,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void StopCoroutine(string methodName) { routines.RemoveAll(c => c.owner == this && c.name == methodName); }
+		public void StopCoroutine(string methodName) => routines.RemoveAll(c => c.owner == this && c.name == methodName);
 	}
 
 	public class Coroutine {
@@ -104,27 +104,27 @@ namespace UnityEngine
 
 	public class WaitForSeconds {
 		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+		public WaitForSeconds(float seconds) => this.seconds = seconds;
 	}
 
 	public class Transform {
 		public Vector3 position;
-		public void Translate(Vector3 translation) { position += translation; }
+		public void Translate(Vector3 translation) => position += translation;
 	}
 
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
-		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
-		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+		public static Vector3 left => new Vector3(-1, 0, 0);
+		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 	}
 
 	public class Camera : Component {
-		public static Camera main { get { return GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>(); } }
+		public static Camera main => GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
 
 		// a 960×640 screen, one world unit a pixel, centred on the camera
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return transform.position + new Vector3(position.x - 480, position.y - 320, 0); }
+		public Vector3 ScreenToWorldPoint(Vector3 position) => transform.position + new Vector3(position.x - 480, position.y - 320, 0);
 	}
 
 	public class Rigidbody : Component {
@@ -140,9 +140,9 @@ namespace UnityEngine
 		public float volume = 1;
 		public AudioClip clip;
 
-		public void Play() { Console.WriteLine("music " + clip.name + (loop ? " looped" : "") + " at volume " + volume); }
-		public void PlayOneShot(AudioClip clip) { Console.WriteLine("sound " + (clip == null ? "" : clip.name) + " at volume " + volume); }
-		public void Stop() { Console.WriteLine("audio stopped"); }
+		public void Play() => Console.WriteLine("music " + clip.name + (loop ? " looped" : "") + " at volume " + volume);
+		public void PlayOneShot(AudioClip clip) => Console.WriteLine("sound " + (clip == null ? "" : clip.name) + " at volume " + volume);
+		public void Stop() => Console.WriteLine("audio stopped");
 	}
 
 	public enum KeyCode { Escape, Mouse0 }
@@ -150,8 +150,8 @@ namespace UnityEngine
 	public static class Input {
 		internal static KeyCode[] keys = { };
 		public static Vector3 mousePosition;
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
+		public static bool GetKey(KeyCode key) => keys.Contains(key);
+		public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
 	}
 
 	public static class Time {
@@ -162,7 +162,7 @@ namespace UnityEngine
 		public static Action[] levels;
 		public static bool hasQuit;
 
-		public static void Quit() { hasQuit = true; }
+		public static void Quit() => hasQuit = true;
 
 		public static void LoadLevel(int index) {
 			GameObject.scene.RemoveAll(g => !g.kept);
@@ -200,15 +200,13 @@ namespace UnityEngine
 		const string file = "PlayerPrefs.txt";
 		static Dictionary<string, int> prefs;
 
-		static Dictionary<string, int> All {
-			get { return prefs ?? (prefs = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>()); }
-		}
+		static Dictionary<string, int> All => prefs ??= File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
 
-		public static bool HasKey(string key) { return All.ContainsKey(key); }
-		public static int GetInt(string key) { int v; return All.TryGetValue(key, out v) ? v : 0; }
+		public static bool HasKey(string key) => All.ContainsKey(key);
+		public static int GetInt(string key) => All.TryGetValue(key, out var v) ? v : 0;
 		public static void SetInt(string key, int value) { All[key] = value; Save(); }
 		public static void DeleteAll() { All.Clear(); Save(); }
-		static void Save() { File.WriteAllLines(file, All.Select(p => p.Key + "=" + p.Value)); }
+		static void Save() => File.WriteAllLines(file, All.Select(p => p.Key + "=" + p.Value));
 	}
 
 	public static class Resources {
@@ -221,10 +219,10 @@ namespace UnityEngine
 
 	public static class Random {
 		static System.Random random = new System.Random();
-		public static int Range(int min, int max) { return random.Next(min, max); }
+		public static int Range(int min, int max) => random.Next(min, max);
 	}
 
 	public static class Debug {
-		public static void Log(object message) { Console.Error.WriteLine(message); }
+		public static void Log(object message) => Console.Error.WriteLine(message);
 	}
 }

@@ -8,12 +8,12 @@ public class tk2dTextMesh : MonoBehaviour {
 
 public class tk2dSlicedSprite : MonoBehaviour {
 	public string sprite;
-	public void SetSprite(string spriteName) { sprite = spriteName; }
+	public void SetSprite(string spriteName) => sprite = spriteName;
 }
 
 public class tk2dSpriteAnimator : MonoBehaviour {
 	public string clip;
-	public void Play(string name) { clip = name; }
+	public void Play(string name) => clip = name;
 }
 
 public class tk2dSpriteCollectionData : MonoBehaviour { }

@@ -30,9 +30,6 @@ public class BackgroundMusicController : MonoBehaviour
 		CheckBGMusicState ();
 	}
 
-	/// <summary>
-	/// Plays the clip looped.
-	/// </summary>
 	public void Play(AudioClip clip)
 	{
 		audioSrc.clip = clip;
