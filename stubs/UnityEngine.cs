@@ -38,7 +38,6 @@ namespace UnityEngine
 		public bool activeSelf { get; private set; } = true;
 
 		public GameObject(string name) { this.name = name; scene.Add(this); }
-		public GameObject gameObject => this;
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 		public void SetActive(bool value) => activeSelf = value;
 		public T GetComponent<T>() => parts.OfType<T>().FirstOrDefault();

@@ -119,7 +119,7 @@ public class ButtonManager : MonoBehaviour {
 
 	}
 	void noButton(){
-		quitBG.gameObject.SetActive (false);
+		quitBG.SetActive (false);
 	}
 	void share(){
 	
@@ -169,9 +169,9 @@ public class ButtonManager : MonoBehaviour {
 		Overcandy.text = "" + ColliderController.candyNum;
 	if(Input.GetKey(KeyCode.Escape))
 		{
-		if(Title.activeSelf||OverBg.gameObject.activeSelf){
+		if(Title.activeSelf||OverBg.activeSelf){
 				
-			quitBG.gameObject.SetActive(true);
+			quitBG.SetActive(true);
 		}
 			
 		}

@@ -7,7 +7,7 @@ public class Help : MonoBehaviour {
 	void Start () {
 	}
 	void OnMouseDown(){
-		helpBG.gameObject.SetActive (false);
+		helpBG.SetActive (false);
 	}
 	// Update is called once per frame
 	void Update () {
