@@ -21,8 +21,8 @@ public class PlayerController : MonoBehaviour {
 
 
 		if (Input.GetKeyDown (KeyCode.Mouse0) && jump<2 && run) {
-			Vector3 se = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			if(se.y < 230 || se.x > -450){
+			Vector3 touchPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			if(touchPoint.y < 230 || touchPoint.x > -450){
 			EffectMusicController.Instance.Play (jumpM); 
 			jump ++;
 				if(jump == 1){
